@@ -90,6 +90,7 @@ namespace NationalInstruments.InstrumentFramework.Plugins.Tests
             var panel = new PanelPluginAttribute("A", "a", "G", "T", PanelPresentation.ConfigurationOnly);
             var panelOther = new PanelPluginAttribute("A", "a", "G", "T", PanelPresentation.ConfigurationWithVisualization);
             Assert.True(panel.Equals(panelOther));
+            Assert.Single(new HashSet<PanelPluginAttribute> { panel, panelOther });
             Assert.False(panel.Equals(new PanelPluginAttribute("B", "a", "G", "T", PanelPresentation.ConfigurationOnly)));
             Assert.False(panel.Equals(null));
             Assert.False(panel.Equals("A"));

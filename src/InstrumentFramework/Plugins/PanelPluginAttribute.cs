@@ -2,7 +2,8 @@
  * Marks a class as a MEF part exported under the IPanelPluginFactory contract. Because the
  * attribute is a metadata attribute, its read-only properties become export metadata that a host
  * can read through IPanelPluginInformation without creating the tagged class. The constructor
- * stores its five arguments, and Equals and GetHashCode compare instances by those same values.
+ * stores its five arguments, and Equals and GetHashCode compare instances by all of them but
+ * SupportedPresentations.
  */
 using System;
 using System.ComponentModel.Composition;
@@ -98,7 +99,9 @@ namespace NationalInstruments.InstrumentFramework.Plugins
         /// <returns>The hash code for this instance.</returns>
         public override int GetHashCode()
         {
-            // Combines the five hashes with XOR. Values that hash alike cancel out: if DisplayName
+            // Combines with XOR the hashes of the four values that Equals compares, leaving out
+            // SupportedPresentations so that equal attributes hash alike.
+            // Values that hash alike cancel out: if DisplayName
             // and UniqueName are both "X", their hashes XOR to zero. A null string property throws
             // NullReferenceException here, so every string property must be non-null before the
             // attribute is hashed. .NET randomizes string hash codes per process, so this result
@@ -106,8 +109,7 @@ namespace NationalInstruments.InstrumentFramework.Plugins
             return DisplayName.GetHashCode() ^
                    UniqueName.GetHashCode() ^
                    GroupName.GetHashCode() ^
-                   PanelType.GetHashCode() ^
-                   SupportedPresentations.GetHashCode();
+                   PanelType.GetHashCode();
         }
 
         /// <summary>
