@@ -48,9 +48,7 @@ namespace NationalInstruments.InstrumentFramework.Plugins
         public override bool Equals(object obj)
         {
             ExportPanelPluginAttribute other = obj as ExportPanelPluginAttribute;
-            // The cast to object forces a reference null check, so any == overload on the
-            // attribute is bypassed.
-            if ((object)other == null)
+            if (other is null)
             {
                 return false;
             }
