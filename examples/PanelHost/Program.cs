@@ -83,7 +83,7 @@ namespace PanelHost
             {
                 IPanelPluginInformation information = export.Metadata;
                 Console.WriteLine($"{information.DisplayName} ({information.UniqueName}) group \"{information.GroupName}\" type \"{information.PanelType}\" presentations {information.SupportedPresentations}");
-                if ((information.SupportedPresentations & presentation) == 0)
+                if ((information.SupportedPresentations & presentation) == PanelPresentation.None)
                 {
                     Console.WriteLine($"  not shown: no {presentation}");
                     continue;
